@@ -13,7 +13,8 @@ public class BigMapPlayerScript : MonoBehaviour {
 	private Quaternion playerRotation;
 	
 	void Start () {
-		
+		// The live player exists only during a hunt; in the main menu the marker keeps the default spot.
+		activeMode = PlayerScript.instance != null;
 	}
 	
 	void Update () {

@@ -125,7 +125,7 @@ public class BornScript : MonoBehaviour {
 			EcosystemScript.PopulationInfo info = EcosystemScript.instance.getPopulationInfo(type);
 			// Limit is scaled by the ecosystem multiplier, so a share of 4 with multiplier 1.5
 			// allows 6.
-			if( animalCount[type] <= animalLimitPerType*info.multiplier ) {
+			if( animalCount[type] < animalLimitPerType*info.multiplier ) {
 				availableCharacters.Add(character);
 			}
 			index ++;

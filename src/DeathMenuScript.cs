@@ -52,7 +52,7 @@ public class DeathMenuScript : MonoBehaviour {
 	
 	public static void setDeathReason(GameManager.GameOverReason reason) {
 		
-		if(reason == GameManager.GameOverReason.Normal) {
+		if(reason == GameManager.GameOverReason.Death) {
 			deathReasonText = "YOU ARE DEAD";
 		} else if (reason == GameManager.GameOverReason.Time) {
 			deathReasonText = "TIME PASSED";

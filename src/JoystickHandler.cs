@@ -53,10 +53,12 @@ public class JoystickHandler : MonoBehaviour
 		if ( inputTouch.clickedHoldedObject != "ButtonJoystick" )
 		{
 			updateStickPosition( new Vector2( transform.position.x, transform.position.y ), true);
+			if ( isClicked ) InputManager.lookDirection.x = 0; // released: the turn stops
 			isClicked = false;
 		}
 		updateJoystickPosition( );
 		updateDirection( );
+		if ( isClicked ) updateRotation( );
 	}
 
 

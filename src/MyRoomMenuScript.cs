@@ -100,6 +100,12 @@ public class MyRoomMenuScript : MonoBehaviour
 			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
 			MenuController<MainMenuController>.instance.openNextMenu("Weapons");
 			break;
+		case "MyRoomMenu_HuntSeasonButton":
+			InputManager.clickedButton = null;
+			GameManager.instance.gameMode = GameManager.GameMode.HuntSeason;
+			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
+			MenuController<MainMenuController>.instance.openNextMenu("Weapons");
+			break;
 		case "MyRoomMenu_SettingsButton":
 			InputManager.clickedButton = null; // without it will re-open weapon menu immediatly after switching to gameplay (weapons are part of UI in gameplay)
 			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);

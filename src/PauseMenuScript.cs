@@ -10,7 +10,7 @@ public class PauseMenuScript : MonoBehaviour {
 	/// be sold, so the player is sent to market.
 	/// </summary>
 	void OnEnable() {
-		if(GameManager.instance.gameMode == GameManager.GameMode.OpenHunt) {
+		if(GameManager.instance.gameMode == GameManager.GameMode.Free) {
 			titleText.text = "Open World Hunt";
 			// Vector3.zero is used as the "no goal" value, so a real goal at the world origin
 			// would read as none.

@@ -64,6 +64,26 @@ public class SettingsMenuScript : MonoBehaviour
 				toogleAudioEnabled( true );
 			}
 			break;
+		case "SettingsMenu_RealDaysButton":
+			InputManager.clickedButton = null;
+			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
+			GameSettings.instance.setTimeMode(GameSettings.TimeMode.REAL);
+			break;
+		case "SettingsMenu_FastDaysButton":
+			InputManager.clickedButton = null;
+			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
+			GameSettings.instance.setTimeMode(GameSettings.TimeMode.FAST_DAYS);
+			break;
+		case "SettingsMenu_DayButton":
+			InputManager.clickedButton = null;
+			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
+			GameSettings.instance.setTimeMode(GameSettings.TimeMode.ALWAYS_DAY);
+			break;
+		case "SettingsMenu_NightButton":
+			InputManager.clickedButton = null;
+			SoundEffects.playSound(SoundEffects.instance.clicks.buttonClick3);
+			GameSettings.instance.setTimeMode(GameSettings.TimeMode.ALWAYS_NIGHT);
+			break;
 		default:
 			break;
 		}

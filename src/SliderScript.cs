@@ -23,6 +23,7 @@ public class SliderScript : MonoBehaviour
 
     void Start()
     {
+        setup();
     }
 
     public void setup()

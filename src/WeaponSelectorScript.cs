@@ -45,6 +45,28 @@ public class WeaponSelectorScript : MonoBehaviour
 			SoundEffects.playSound(SoundEffects.instance.clicks.switchClick);
 
             break;
+		case "WeaponSelector_PlayButton":
+			InputManager.clickedButton = null;
+			Weapon weapon = Weapons.instance.getByIndex(currentWeaponIndex);
+			if ( weapon.isBought == 0 )
+			{
+				bool enoughMoney = PlayerModel.instance.haveEnoughMoney(weapon.price);
+				new PaymentController { money = weapon.price }.Pay(weapon.name);
+				if ( !enoughMoney ) break;
+				weapon.isBought = 1;
+			}
+			GameManager.instance.setSelectedWeaponId(weapon.id);
+			if ( GameManager.instance.isInMainMenu() )
+			{
+				MenuController<MainMenuController>.instance.openNextMenu("LoadingMenu");
+				SceneLoaderScript.loadSceneAsync(GameSettings.instance.gameScene);
+			}
+			else
+			{
+				PlayerScript.instance.GetComponent<WeaponHandlerScript>().loadWeaponById(weapon.id);
+				MenuController<GameMenuController>.instance.openNextMenu("UI");
+			}
+			break;
 		default:
 			// Slide buttons carry their index as the final character, so only indices 0 to 9 can
 			// be selected this way.

@@ -1,0 +1,2 @@
+// Stands in for the VacuumShaders "Terrain To Mesh" asset: WeaponScript only names its namespace.
+namespace VacuumShaders.TerrainToMesh { }
