@@ -153,7 +153,7 @@ public static class Scenes
 	static GameObject groundAnimal(string name, string type, int price)
 	{
 		GameObject go = animal<AnimalScript>(name, type, price, "Enemy", 1.2f);
-		hitZone<HitHead>(go, "Head", new Vector3(0, 1.2f, 0.9f), 0.3f, 0.6f, "EnemyHead");
+		hitZone<HitHead>(go, "Head", new Vector3(0, 1.2f, 0.9f), 0.5f, 1f, "EnemyHead");
 		return go;
 	}
 

@@ -71,10 +71,13 @@ public abstract class Play : IDisposable
 		return output.ToString();
 	}
 
-	/// <summary>Stands the player at a distance from the animal, facing it, and shoots once.</summary>
+	/// <summary>
+	/// Stands the player at a distance from the animal, in front of it (side angle 0, at its head)
+	/// or around it (at its body), facing it at eye height, and shoots once.
+	/// </summary>
 	protected static void shootAt(AbstractAnimalScript animal, float distance, float sideAngle = 0)
 	{
-		Vector3 target = animal.transform.position;
+		Vector3 target = animal.transform.Find(sideAngle == 0 ? "Head" : "Body").GetComponent<Collider>().bounds.center;
 		Vector3 from = Quaternion.Euler(0, animal.transform.eulerAngles.y + sideAngle, 0) * Vector3.forward * distance;
 		player.transform.position = new Vector3(target.x + from.x, 1, target.z + from.z);
 		player.transform.rotation = Quaternion.LookRotation(new Vector3(-from.x, 0, -from.z));

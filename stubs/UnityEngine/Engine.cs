@@ -256,6 +256,7 @@ namespace UnityEngine
 			pendingScene = null;
 			activeScene = "";
 			errors.Clear();
+			Time.time = Time.unscaledTime = 0f;
 			Input.setTouches();
 		}
 	}
