@@ -73,9 +73,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of 1/60 s.</summary>
 		public static void frame()
 		{
-			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += Time.unscaledDeltaTime;
 
 			List<MonoBehaviour> scripts = running();
 			foreach (MonoBehaviour mb in scripts) {
@@ -256,7 +254,7 @@ namespace UnityEngine
 			pendingScene = null;
 			activeScene = "";
 			errors.Clear();
-			Time.time = Time.unscaledTime = 0f;
+			Time.time = 0f;
 			Input.setTouches();
 		}
 	}
@@ -264,8 +262,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
-		public static float unscaledTime;
-		public static int frameCount;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime { get { return 1f / 60f; } }
 		public static float unscaledDeltaTime { get { return 1f / 60f; } }
@@ -362,7 +358,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { all[key] = value; }
 		public static void SetFloat(string key, float value) { all[key] = value; }
 		public static void SetString(string key, string value) { all[key] = value; }
-		public static bool HasKey(string key) { return all.ContainsKey(key); }
 		public static void DeleteAll() { all.Clear(); }
 
 		public static void Save()

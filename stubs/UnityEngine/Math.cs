@@ -219,8 +219,6 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Round(float f) { return (float)Math.Round(f); }
 		// Halves round to the even neighbour, as the engine does: 2.5 -> 2, 3.5 -> 4.
@@ -269,6 +267,5 @@ namespace UnityEngine
 
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 
-		public static float value { get { return (float)generator.NextDouble(); } }
 	}
 }

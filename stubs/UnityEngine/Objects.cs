@@ -73,8 +73,6 @@ namespace UnityEngine
 			return Cloner.instantiate(original, position, rotation);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.instantiate(original, null, null); }
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Engine.objects.Where(g => g.activeInHierarchy && !g.destroyed).SelectMany(g => g.components.Cast<Object>().Prepend(g)).OfType<T>().Distinct().ToArray();
@@ -202,8 +200,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToList()) {
@@ -233,10 +229,8 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -328,14 +322,11 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Coroutine { }
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -373,8 +364,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal IEnumerable<Transform> hierarchy()
@@ -430,8 +419,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
