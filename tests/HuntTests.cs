@@ -82,6 +82,21 @@ public class HuntTests : Play
 	}
 
 	[Fact]
+	public void AWeaponChosenDuringAHuntIsPaidThenLoaded()
+	{
+		hunt();
+		MenuController<GameMenuController>.instance.openNextMenu("WeaponsMenu");
+		tap("WeaponSlide0");
+		tap("WeaponSelector_PlayButton");
+		wait(0.1f);
+		Assert.True(open("UI"));
+		Assert.Equal(700, PlayerModel.instance.money);
+		Assert.Equal("You have bought Pistol\nfor 300$", text("PopupText"));
+		Assert.NotNull(find("Pistol"));
+		Assert.Null(find("AWC G2"));
+	}
+
+	[Fact]
 	public void MarketShowsTotalsAndSellsAll()
 	{
 		hunt();
@@ -214,11 +229,15 @@ public class HuntTests : Play
 		Assert.Equal("Kill 3 boars in 5 minutes", text("PauseDescription"));
 		tap("PauseMenu_ResumeButton");
 
-		for (int kills = 1; kills <= 3; kills++) {
-			GameManager.instance.addKill();
-			Assert.Equal(kills + "/3", text("KillsCount"));
+		// Three animals drown in the water: three kills.
+		wait(10);
+		AbstractAnimalScript[] prey = all<AbstractAnimalScript>().Where(a => a.tag == "Enemy").Take(3).ToArray();
+		for (int i = 0; i < prey.Length; i++) {
+			prey[i].transform.position = water + new Vector3(i * 2 - 2, -0.4f, 0);
 		}
-		wait(1);
+		TextMesh kills = find("KillsCount").GetComponent<TextMesh>();
+		wait(2.5f);
+		Assert.Equal("3/3", kills.text);
 		Assert.True(open("WinMenu"));
 		Assert.Equal("500$", text("PrizeMoney"));
 		Assert.Equal(1500, PlayerModel.instance.money);
