@@ -73,7 +73,9 @@ public class HuntTests : Play
 		tap("ScopeButton");
 		Assert.Equal(3 + 57 * 0.5f, view.fieldOfView);
 		Assert.False(open("ButtonJoystick"));
-		Assert.True(open("ZoomSlider"));
+		// The slider zooms further: 100 pixels right of its middle is 76.7 percent.
+		Host.run("drag ZoomSlider 100 0 0.3");
+		Assert.Equal(3 + 57 * (1 - 0.767f), view.fieldOfView, 0);
 		tap("ScopeButton");
 		Assert.Equal(60, view.fieldOfView);
 		Assert.True(open("ButtonJoystick"));
