@@ -93,11 +93,7 @@ namespace UnityEngine
 			if (pendingScene != null) {
 				string scene = pendingScene;
 				pendingScene = null;
-				foreach (GameObject go in objects.Where(g => !g.transform.root.gameObject.isAsset && g.transform.parent == null).ToList()) {
-					Object.Destroy(go);
-				}
-				processDestroys();
-				touching.Clear();
+				destroyScene();
 				activeScene = scene;
 				build(scenes[scene]);
 			}
@@ -241,16 +237,22 @@ namespace UnityEngine
 
 		internal static void loadScene(string name) { pendingScene = name; }
 
-		/// <summary>Destroys every object of the scene and forgets pending work; prefabs stay.</summary>
-		public static void reset()
+		// Every object but the prefabs goes, as on a scene load.
+		static void destroyScene()
 		{
 			foreach (GameObject go in objects.Where(g => !g.transform.root.gameObject.isAsset && g.transform.parent == null).ToList()) {
 				Object.Destroy(go);
 			}
 			processDestroys();
+			touching.Clear();
+		}
+
+		/// <summary>Destroys every object of the scene and forgets pending work; prefabs stay.</summary>
+		public static void reset()
+		{
+			destroyScene();
 			invocations.Clear();
 			delayedDestroys.Clear();
-			touching.Clear();
 			pendingScene = null;
 			activeScene = "";
 			errors.Clear();
