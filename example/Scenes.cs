@@ -474,7 +474,6 @@ public static class Scenes
 		fps.FPSCamera = add<Camera>(make("FPSCamera", go.transform, 0, 0.8f, 0));
 		weapons.weaponCamera = add<Camera>(make("WeaponCamera", fps.FPSCamera.transform));
 		weapons.parentTransform = make("WeaponHolder", weapons.weaponCamera.transform, 0.2f, -0.2f, 0.5f).transform;
-		weapons.localPositions = new Vector3[0];
 	}
 
 	/// <summary>Everything within a walk of the player's default position (-1089, 0, -1096).</summary>

@@ -29,9 +29,6 @@ public class FPSController : MonoBehaviour {
 	public float noiseX;
 	[HideInInspector]
 	public float noiseY;
-	// Nothing is drawn here, so hiding the weapon only records it.
-	[HideInInspector]
-	public bool weaponShown = true;
 
 	private float pitch;
 	private float verticalSpeed;
@@ -74,8 +71,8 @@ public class FPSController : MonoBehaviour {
 		jumpAsked = true;
 	}
 
+	// Nothing is drawn here, so there is no weapon model to hide.
 	public void HideWeaponScript(bool show) {
-		weaponShown = show;
 	}
 
 	public void CameraForceRotation(Vector3 rotation) {
