@@ -40,7 +40,7 @@ public class AnimalScript : AbstractAnimalScript {
 	void findNearBuddiesAndSendMessage() {
 		Collider[] animalColliders = Physics.OverlapSphere(thisTransform.position, radiusParams.buddyFeel, 1 << LayerMask.NameToLayer("Animal"));
 		for (int i = 0; i < animalColliders.Length; i++) {
-			if (animalColliders[i].tag == "Enemy" && animalColliders[i].gameObject != gameObject) {
+			if (animalColliders[i].tag == "Enemy" && animalColliders[i].gameObject != gameObject && animalColliders[i].GetComponent<AnimalScript>().health > 0) {
 				animalColliders[i].GetComponent<AnimalScript>().fireBuddyDamagedAction();
 			}
 		}

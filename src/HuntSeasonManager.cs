@@ -26,7 +26,7 @@ public class HuntSeasonManager
 		positions["boar_field"] = new Vector3(-1070, 0, -1080);
 
 		HuntSeasonModel boars = new HuntSeasonModel();
-		boars.hintOnStart = "Kill 3 boars in 5 minutes";
+		boars.hintOnStart = "Kill 3 animals in 5 minutes";
 		boars.killsToWin = 3;
 		boars.duration = 300;
 		boars.position = "boar_field";

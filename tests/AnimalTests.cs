@@ -112,6 +112,7 @@ public class AnimalTests : Play
 	{
 		hunt();
 		AbstractAnimalScript boar = spawned("boar");
+		AbstractAnimalScript wolf = spawned("wolf");
 		string output = printed(() => {
 			shootAt(boar, 4);
 			wait(1.6f);
@@ -127,6 +128,13 @@ public class AnimalTests : Play
 			wait(1);
 		}));
 		Assert.Equal(1, PlayerModel.instance.killsCount);
+		// A hit on a buddy leaves the corpse down.
+		wait(1);
+		wolf.transform.position = boar.transform.position - wolf.transform.forward * 5;
+		shootAt(wolf, 4, 180);
+		wait(0.1f);
+		Assert.Equal(70, wolf.health);
+		Assert.Equal("freeze", boar.state);
 
 		player.transform.position = boar.transform.position + new Vector3(1, 0.4f, 0);
 		wait(0.1f);

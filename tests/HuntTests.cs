@@ -220,7 +220,7 @@ public class HuntTests : Play
 		hunt("MyRoomMenu_HuntSeasonButton");
 		Assert.IsType<HuntSeasonType>(GameManager.instance.gameTypeHandler);
 		Assert.Equal(new Vector3(-1070, 1, -1080), player.transform.position);
-		Assert.Equal("Kill 3 boars in 5 minutes", text("Hint"));
+		Assert.Equal("Kill 3 animals in 5 minutes", text("Hint"));
 		Assert.Equal("0/3", text("KillsCount"));
 		wait(0.5f);
 		Assert.Equal("04:58", text("TimerText"));
@@ -228,7 +228,7 @@ public class HuntTests : Play
 		Assert.Null(find("HomeSpot"));
 		tap("PauseButton");
 		Assert.Equal("Hunt Season", text("PauseTitle"));
-		Assert.Equal("Kill 3 boars in 5 minutes", text("PauseDescription"));
+		Assert.Equal("Kill 3 animals in 5 minutes", text("PauseDescription"));
 		tap("PauseMenu_ResumeButton");
 
 		// Three animals drown in the water: three kills.
