@@ -413,11 +413,13 @@ public static class Scenes
 		dayTime.shadowText = text("DayTimeShadow", dayTime.transform, 0, 0);
 		clock.dayTime = dayTime.gameObject;
 
-		PanelController panel = add<PanelController>(make("Panels", ui));
+		// On the menus' root, so that it runs while the home room is open too; its panels stay in the HUD.
+		PanelController panel = add<PanelController>(root.gameObject);
+		Transform panels = make("Panels", ui).transform;
 		menus.panel = panel;
-		panel.grabCorpsePanel = make("GrabCorpsePanel", panel.transform);
+		panel.grabCorpsePanel = make("GrabCorpsePanel", panels);
 		button("GrabCorpseButton", panel.grabCorpsePanel.transform, 0, -0.2f);
-		panel.marketPositionPanel = make("MarketPanel", panel.transform);
+		panel.marketPositionPanel = make("MarketPanel", panels);
 		Transform market = panel.marketPositionPanel.transform;
 		panel.marketTotalPriceText = text("MarketTotal", market, 0, 0.15f);
 		panel.marketGetPriceText = text("MarketGet", market, 0, 0.1f);
@@ -425,10 +427,10 @@ public static class Scenes
 		panel.marketPanelInfoRightText = text("MarketInfoRight", market, 0.2f, 0.05f);
 		button("SellAllButton", market, -0.1f, -0.1f);
 		button("EnterMarketButton", market, 0.1f, -0.1f);
-		panel.homePositionPanel = make("HomePanel", panel.transform);
+		panel.homePositionPanel = make("HomePanel", panels);
 		panel.homeOwnedPanelCost = text("HomeCost", panel.homePositionPanel.transform, 0, 0.1f);
 		button("BuyButton", panel.homePositionPanel.transform, 0, -0.1f);
-		panel.homeOwnedPositionPanel = make("HomeOwnedPanel", panel.transform);
+		panel.homeOwnedPositionPanel = make("HomeOwnedPanel", panels);
 		button("SaveButton", panel.homeOwnedPositionPanel.transform, -0.1f, -0.1f);
 		button("EnterHomeButton", panel.homeOwnedPositionPanel.transform, 0.1f, -0.1f);
 	}

@@ -29,6 +29,8 @@ public class SoundEffects : MonoBehaviour
 	void Awake() {
 		instance = this;
 		audioSource = GetComponent<AudioSource>();
+		// Applies the stored sound setting to the volume.
+		GameSettings.instance.getSettingAudioEnabled();
 	}
 
 	public static void playSound(AudioClip clip) {

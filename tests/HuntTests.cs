@@ -157,6 +157,16 @@ public class HuntTests : Play
 		Assert.Equal(homeSpot.z, player.transform.position.z, 3);
 		Assert.Equal(90, player.transform.eulerAngles.y, 3);
 		Assert.Equal("boar", PlayerModel.instance.inventory.animals.Single().specificationType);
+
+		// The home room's Save stores too.
+		tap("EnterHomeButton");
+		player.transform.rotation = Quaternion.Euler(0, 180, 0);
+		tap("SaveButton");
+		tap("BackButton");
+		tap("PauseButton");
+		tap("PauseMenu_RestartButton");
+		wait(1);
+		Assert.Equal(180, player.transform.eulerAngles.y, 3);
 	}
 
 	[Fact]

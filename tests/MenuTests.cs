@@ -100,6 +100,11 @@ public class MenuTests : Play
 		tap("SettingsMenu_SoundButton");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.True(open("SoundDisabledIcon"));
+		// A new start keeps it off.
+		AudioListener.volume = 1;
+		Host.start();
+		Assert.Equal(0, AudioListener.volume);
+		tap("MyRoomMenu_SettingsButton");
 		tap("SettingsMenu_SoundButton");
 		Assert.Equal(1, AudioListener.volume);
 		Assert.False(open("SoundDisabledIcon"));
