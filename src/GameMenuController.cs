@@ -66,6 +66,12 @@ public class GameMenuController : MenuController<GameMenuController>
 		}
 	}
 
+	// Leaving the hunt leaves no pause behind, so the next scene runs at full speed.
+	void OnDestroy()
+	{
+		TimerUtil.release();
+	}
+
 	public void showHint(string hint)
 	{
 		hintsScript.show(hint);

@@ -1,37 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// A one-shot timer per user, read from a game clock that stands still while paused.
+/// A one-shot timer per user, read from the game's scaled time, which stands still while paused.
 /// </summary>
 public class TimerUtil
 {
-	private static bool _paused;
-	private static float pausedAt;
-	private static float pausedTotal;
-
 	private bool running;
 	private float endTime;
 
+	/// <summary>
+	/// A pause stops the engine's scaled time (time scale 0): no fixed steps, and invokes wait.
+	/// </summary>
 	public static bool paused {
 		get {
-			return _paused;
+			return Time.timeScale == 0f;
 		}
 		set {
-			if (value == _paused) {
-				return;
-			}
-			if (value) {
-				pausedAt = Time.time;
-			} else {
-				pausedTotal += Time.time - pausedAt;
-			}
-			_paused = value;
-		}
-	}
-
-	private static float clock {
-		get {
-			return (_paused ? pausedAt : Time.time) - pausedTotal;
+			Time.timeScale = value ? 0f : 1f;
 		}
 	}
 
@@ -44,12 +29,12 @@ public class TimerUtil
 			return false;
 		}
 		running = true;
-		endTime = clock + seconds;
+		endTime = Time.time + seconds;
 		return true;
 	}
 
 	public bool isTimeFinished() {
-		return running && clock >= endTime;
+		return running && Time.time >= endTime;
 	}
 
 	public void reset() {

@@ -25,7 +25,7 @@ public class WeaponSliderScript : MonoBehaviour {
         setSlide(currentSlide);
     }
 
-    void FixedUpdate ()
+    void Update ()
     {
         // Keeps easing while the target differs from the current position, snapping once within
         // 0.0005.

@@ -89,6 +89,9 @@ public class HuntTests : Play
 		hunt();
 		MenuController<GameMenuController>.instance.openNextMenu("WeaponsMenu");
 		tap("WeaponSlide0");
+		// The weapons menu pauses the hunt, and its viewer still moves.
+		wait(1);
+		Assert.Equal("Pistol :", text("WeaponName"));
 		tap("WeaponSelector_PlayButton");
 		wait(0.1f);
 		Assert.True(open("UI"));
@@ -305,6 +308,21 @@ public class HuntTests : Play
 		tap("PauseMenu_MainMenuButton");
 		wait(0.1f);
 		Assert.Equal("main_menu", SceneLoaderScript.getLoadedSceneName());
+		Assert.False(TimerUtil.paused);
+
+		// A pause stands the season's countdown and its animals still; resume sets them going.
+		hunt("MyRoomMenu_HuntSeasonButton");
+		AbstractAnimalScript bird = spawned("pigeon");
+		string countdown = text("TimerText");
+		tap("PauseButton");
+		Vector3 position = bird.transform.position;
+		wait(30);
+		Assert.Equal(position, bird.transform.position);
+		tap("PauseMenu_ResumeButton");
+		Assert.Equal(countdown, text("TimerText"));
+		wait(2);
+		Assert.NotEqual(position, bird.transform.position);
+		Assert.NotEqual(countdown, text("TimerText"));
 	}
 
 	[Fact]

@@ -83,8 +83,11 @@ namespace UnityEngine
 				}
 			}
 			scripts = scripts.Where(mb => mb.started).ToList();
-			each(scripts, "FixedUpdate");
-			Physics.simulate(touching);
+			// A zero time scale stops the fixed steps, physics and their trigger messages with them.
+			if (Time.timeScale > 0f) {
+				each(scripts, "FixedUpdate");
+				Physics.simulate(touching);
+			}
 			each(scripts, "Update");
 			runInvocations();
 			each(scripts, "LateUpdate");
