@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The hunt's HUD ("UI") and menus; any menu but "UI" pauses the timers.
+/// The hunt's HUD ("UI") and menus; the pause menu pauses the timers, and the map and settings
+/// opened from it keep that pause until "UI" opens again.
 /// </summary>
 public class GameMenuController : MenuController<GameMenuController>
 {
@@ -60,7 +61,10 @@ public class GameMenuController : MenuController<GameMenuController>
 		}
 		else
 		{
-			TimerUtil.paused = true;
+			if (name == "PauseMenu")
+			{
+				TimerUtil.paused = true;
+			}
 			// The HUD that drives them is hidden now, so the player stops.
 			InputManager.moveDirection = InputManager.lookDirection = Vector2.zero;
 		}

@@ -25,7 +25,7 @@ public class WeaponSliderScript : MonoBehaviour {
         setSlide(currentSlide);
     }
 
-    void Update ()
+    void FixedUpdate ()
     {
         // Keeps easing while the target differs from the current position, snapping once within
         // 0.0005.

@@ -32,7 +32,7 @@ public class WeaponViewerScript : MonoBehaviour
         WeaponList[currentWeaponIndex].SetActive(true);
     }
 
-    void Update()
+    void FixedUpdate()
     {
         // Weapon changes requested mid-animation are applied after it finishes.
         if (currentWeaponIndex != newWeaponIndex && !isLerp)
@@ -106,8 +106,7 @@ public class WeaponViewerScript : MonoBehaviour
         }
         else
         {
-            // The fraction is constant per frame, giving an ease-out toward endPosition; per frame
-            // rather than per fixed step, so the menu still moves while the game is paused.
+            // The fraction is constant per fixed step, giving an ease-out toward endPosition.
             weaponContainer.transform.localPosition = Vector3.Lerp(weaponContainer.transform.localPosition, endPosition, Mathf.Sin(weaponMoveSpeed));
         }
     }

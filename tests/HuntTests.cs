@@ -89,8 +89,9 @@ public class HuntTests : Play
 		hunt();
 		MenuController<GameMenuController>.instance.openNextMenu("WeaponsMenu");
 		tap("WeaponSlide0");
-		// The weapons menu pauses the hunt, and its viewer still moves.
+		// The hunt runs on under the weapons menu, and its viewer moves.
 		wait(1);
+		Assert.False(TimerUtil.paused);
 		Assert.Equal("Pistol :", text("WeaponName"));
 		tap("WeaponSelector_PlayButton");
 		wait(0.1f);
@@ -251,6 +252,7 @@ public class HuntTests : Play
 			prey[i].transform.position = water + new Vector3(i * 2 - 2, -0.4f, 0);
 		}
 		TextMesh kills = find("KillsCount").GetComponent<TextMesh>();
+		Assert.False(RateUsUtil.isRatingDone());
 		wait(2.5f);
 		Assert.Equal("3/3", kills.text);
 		Assert.True(open("WinMenu"));
@@ -258,6 +260,7 @@ public class HuntTests : Play
 		Assert.Equal(1500, PlayerModel.instance.money);
 		wait(2);
 		Assert.Equal(1500, PlayerModel.instance.money);
+		Assert.True(RateUsUtil.isRatingDone());
 		tap("WinMenu_MainMenuButton");
 		wait(0.1f);
 		Assert.True(open("MyRoom"));
