@@ -52,8 +52,8 @@ public class EnemyTargetPosition : MonoBehaviour {
 			return;
 		health -= damage*damageMultiplier;
 		// Smoke grows in steps as health falls: below 80 gives 5 particles, below 60 gives 15,
-		// below 40 gives 30, and 10 or less gives 40.
-		if (health < 80f) {
+		// below 40 gives 30, and 10 or less gives 40; a point without smoke skips this.
+		if (health < 80f && smokeFx != null) {
 			if (health > 60f){
 				smokeFx.maxParticles = 5;
 			} else if (health > 40f){

@@ -72,11 +72,10 @@ public class HomePositionScript : MonoBehaviour
 
     void OnTriggerEnter(Collider collider)
     {
-        // This is set for any collider entering, but it is only cleared when the player leaves.
-        GameManager.instance.currentHomePosition = this;
-
         if (collider.gameObject.tag == "Player")
         {
+            GameManager.instance.currentHomePosition = this;
+
             if (isOwned)
             {
                 // Entering an owned home fully restores health to 100 and refreshes the bar to

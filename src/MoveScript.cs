@@ -52,7 +52,7 @@ public class MoveScript : MonoBehaviour {
 		} else {
 			cantMoveIndicator = 0;
 			m_MoveVector = Vector3.down * gravityParam;
-			thisController.Move(m_MoveVector);
+			thisController.Move(m_MoveVector * Time.fixedDeltaTime);
 		}
 
 	}

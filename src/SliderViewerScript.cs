@@ -33,6 +33,7 @@ public class SliderViewerScript : MonoBehaviour
     void Start () 
 	{
         thisTransform = transform;
+        endPosition = defaultPosition;
         // Slide order follows the dictionary's enumeration; missing children are skipped, so
         // indices can shift against the order keys.
         weaponsOrder = Weapons.instance.getOrder();

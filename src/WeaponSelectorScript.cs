@@ -72,6 +72,7 @@ public class WeaponSelectorScript : MonoBehaviour
 			// be selected this way.
 			if ( menuAction != null && menuAction.StartsWith( "WeaponSlide" ) )
 			{
+				InputManager.clickedButton = null;
 				currentWeaponIndex = int.Parse ( menuAction.Substring(menuAction.Length - 1 , 1) );
 				viewer.newWeaponIndex = currentWeaponIndex;
 				slider.setCurretnPosition(currentWeaponIndex);

@@ -30,6 +30,8 @@ public class WeaponViewerScript : MonoBehaviour
     {
         setWeaponInfo();
         WeaponList[currentWeaponIndex].SetActive(true);
+        // The first change starts from rest at the default spot, not toward a zero target.
+        endPosition = defaultPosition;
     }
 
     void FixedUpdate()

@@ -183,5 +183,12 @@ public class AnimalTests : Play
 		spawned("wolf").transform.position = find("TargetPointB").transform.position + new Vector3(0, 0.6f, 0);
 		wait(0.1f);
 		Assert.Equal(2, type.events);
+
+		// A point without smoke still explodes, leaves the list and tells the game type.
+		EnemyTargetPosition b = find("TargetPointB").GetComponent<EnemyTargetPosition>();
+		b.smokeFx = null;
+		b.doDamage(100, null);
+		Assert.Equal(3, type.events);
+		Assert.Null(EnemyTargetPosition.getNearTargetPosition(nearA));
 	}
 }

@@ -137,6 +137,10 @@ public class HuntTests : Play
 		player.transform.position = homeSpot;
 		wait(0.1f);
 		Assert.Equal("200$", text("HomeCost"));
+		// A body other than the player entering another spot leaves the player's spot for sale.
+		GameObject otherSpot = (GameObject)UnityEngine.Object.Instantiate(find("HomeSpot"), homeSpot + new Vector3(0, 0, 30), Quaternion.identity);
+		new GameObject("Stray").AddComponent<CharacterController>().transform.position = otherSpot.transform.position;
+		wait(0.1f);
 		tap("BuyButton");
 		Assert.Equal(800, PlayerModel.instance.money);
 		Assert.True(open("HomeOwnedPanel"));

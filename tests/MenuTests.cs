@@ -66,8 +66,11 @@ public class MenuTests : Play
 		wait(1);
 		Assert.Equal("AWC G2 :", text("WeaponName"));
 
+		// A slide tapped while another is held is the one chosen.
+		Host.touch("WeaponSlide0", 0, 0, 1);
+		wait(0.1f);
 		tap("WeaponSlide1");
-		wait(1);
+		wait(2);
 		Assert.Equal("Shotgun :", text("WeaponName"));
 		InfoPopupScript popup = MenuController<MainMenuController>.instance.infoPopup;
 		string output = printed(() => tap("WeaponSelector_PlayButton"));
