@@ -3,7 +3,7 @@ using UnityEngine;
 public class GamePlayEventHandler : MonoBehaviour {
 
 	private PlayerScript player;
-	private WeaponHandlerScript WeaponHandlerScript;
+	private WeaponHandlerScript weaponHandler;
 
 	Camera uiCamera;
 	
@@ -14,7 +14,7 @@ public class GamePlayEventHandler : MonoBehaviour {
 	
 	void Start() {
 		player = PlayerScript.instance;
-		WeaponHandlerScript = player.transform.GetComponent<WeaponHandlerScript>();
+		weaponHandler = player.transform.GetComponent<WeaponHandlerScript>();
 		uiCamera = GetComponent<Camera>();
 	}
 	
@@ -41,13 +41,13 @@ public class GamePlayEventHandler : MonoBehaviour {
 		// A held shoot fires every frame and returns early, so reload, jump and the other buttons
 		// are not handled while shooting is held.
 		if(InputManager.clickedHoldedObject == "ShootButton") {
-			WeaponHandlerScript.shoot();
+			weaponHandler.shoot();
 			return;
 		} else if(InputManager.clickedButton == "ShootButton") {
 			// Each handled button is cleared so the same click is not handled again next frame or
 			// by another script.
 			InputManager.clickedButton = null;
-			WeaponHandlerScript.shoot();
+			weaponHandler.shoot();
 		}
 		
 		if(InputManager.clickedButton == "SitStandButton") {
@@ -82,7 +82,7 @@ public class GamePlayEventHandler : MonoBehaviour {
 		
 		// Sensitivity setting is a percent where 50 gives the default: 50/100/0.5 = 1, so 0.04;
 		// 100 doubles it to 0.08.
-		lookSensitivity = defaultLookSensitivity * ((((float) Preffs.getSettingSensetivity()) / 100f) / 0.5f);
+		lookSensitivity = defaultLookSensitivity * ((Preffs.getSettingSensetivity() / 100f) / 0.5f);
 		
 		if(lookPadTouch.clickedHoldedObject == "LookPad") {
 			Vector3 holdedObjectPosition = uiCamera.WorldToScreenPoint(lookPadTouch.clickedHoldedObjectPosition);
@@ -90,8 +90,7 @@ public class GamePlayEventHandler : MonoBehaviour {
 			// only records a position and produces no look jump.
 			if(lastTouchPosition != Vector3.zero) {
 				Vector3 vector = holdedObjectPosition - lastTouchPosition;
-				Vector3 vectorMutiplied = new Vector2(getMultipliedLookVectorAxis(vector.x, true), getMultipliedLookVectorAxis(vector.y, false)) * lookSensitivity;
-				InputManager.lookDirection = vectorMutiplied;
+				InputManager.lookDirection = new Vector2(getMultipliedLookVectorAxis(vector.x, true), getMultipliedLookVectorAxis(vector.y, false)) * lookSensitivity;
 			}
 			lastTouchPosition = holdedObjectPosition;
 		} else {
@@ -109,19 +108,19 @@ public class GamePlayEventHandler : MonoBehaviour {
 	/// </summary>
 	private float getMultipliedLookVectorAxis(float lookVectorAxis, bool isX) {
 
-		float depthMultiplier = lookVectorAxis;
+		float scaledAxis = lookVectorAxis;
 
 		if(isX) {
-			depthMultiplier*= 1000f / Screen.width;
+			scaledAxis*= 1000f / Screen.width;
 		} else {
-			depthMultiplier*= 1000f / Screen.width;
+			scaledAxis*= 1000f / Screen.width;
 		}
 
 		if(PlayerScript.instance.isZoomMode()) {
-			depthMultiplier*= 0.75f;
+			scaledAxis*= 0.75f;
 		} else {
-			depthMultiplier*= 1.25f;
+			scaledAxis*= 1.25f;
 		}
-		return depthMultiplier;
+		return scaledAxis;
 	}
 }

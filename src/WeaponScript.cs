@@ -31,7 +31,7 @@ public class WeaponScript : MonoBehaviour
 
  
     private float lastShootTime;                // Time shooting
-    private bool  reloadInProgress;             // Boolean answers WeaponScript time reloading 
+    private bool  reloadInProgress;             // Boolean answers Weapon time reloading 
 
     public GameObject shell;                    //Shell 
     public Transform shellSpawn;                //Shell spawn point position
@@ -62,7 +62,7 @@ public class WeaponScript : MonoBehaviour
     private WeaponState weaponState;                   //Current weapon state
 
     bool zoomMode = false;                             //If mode weapon is zoomed? 
-    bool hideWeaponScriptWhileZooming = true;          //Hide or not your weapon, while aiming 
+    bool hideWeaponWhileZooming = true;          //Hide or not your weapon, while aiming 
  
 
     float mouseSensitive = 1;
@@ -77,13 +77,13 @@ public class WeaponScript : MonoBehaviour
 
     public Camera weaponCamera;                //Weapon camera
   
-    Quaternion rotationTemp;                   //WeaponScript started position 
-    Vector3 positionTemp;                      //WeaponScript started position 
+    Quaternion restRotation;                   //Weapon started position 
+    Vector3 restPosition;                      //Weapon started position 
     
-    Weapon weapon;                             //WeaponScript base
+    Weapon weapon;                             //Weapon base
 
-    WeaponAnimator thisWeaponAnimator;         //WeaponScript animator
-    AudioSource thisAurdioSource;              //WeaponScript sound
+    WeaponAnimator thisWeaponAnimator;         //Weapon animator
+    AudioSource thisAurdioSource;              //Weapon sound
 
     Transform weaponCameraTransform;
     //----------Start----------
@@ -92,10 +92,10 @@ public class WeaponScript : MonoBehaviour
 
     void Start()
     {        
-        thisWeaponAnimator = GetComponent<WeaponAnimator>();                 // Link to WeaponScript Animator
+        thisWeaponAnimator = GetComponent<WeaponAnimator>();                 // Link to Weapon Animator
         FPSmotor = transform.root.GetComponentInChildren<FPSController>();   // Get own FPS Script
         zoomMode = false;                                                    // By default the zoom mode is disabled
-        thisAurdioSource = GetComponent<AudioSource>();                      // Linkip to WeaponScript AUDIO's Transform 
+        thisAurdioSource = GetComponent<AudioSource>();                      // Linkip to Weapon AUDIO's Transform 
              
         if(weaponCamera)                                                    //if have camera 
         {
@@ -105,11 +105,11 @@ public class WeaponScript : MonoBehaviour
               startRot = weaponCameraTransform.localRotation.eulerAngles;    //rotationStart
         }
       
-        // The weapon data is looked up by the GameObject's name. setupWeaponScriptParameters below
+        // The weapon data is looked up by the GameObject's name. setupWeaponParameters below
         // depends on it, so this must come first.
         weapon = Weapons.instance.getByName(gameObject.name);                //load weapons with possibility modification
 
-        setupWeaponScriptParameters();                                             //base settings weapon
+        setupWeaponParameters();                                             //base settings weapon
    
 
         zoomMode = false;                                                    //mode scope disable by default 
@@ -118,16 +118,16 @@ public class WeaponScript : MonoBehaviour
         
         transform.localRotation = Quaternion.identity;                       //reset local rotation
         bullets.GetComponent<AS_Bullet>().bulletDamageMultiplier =           //damage Multiply of weapon
-        (float)weapon.bulletDamageMultiplier;               
+        weapon.bulletDamageMultiplier;               
     }
 
     void Awake()
     {
-        rotationTemp = transform.localRotation;
-        positionTemp = transform.localPosition;
+        restRotation = transform.localRotation;
+        restPosition = transform.localPosition;
 
         // Awake runs before Start and drops the weapon one unit below the rest pose stored in
-        // positionTemp. FixedUpdate then lerps it back up into view.
+        // restPosition. FixedUpdate then lerps it back up into view.
         transform.localPosition -= Vector3.up;
     }
 
@@ -168,16 +168,16 @@ public class WeaponScript : MonoBehaviour
 
         // When vel is below 1, velGap is 0, so cos gives 1 and sin gives 0. The sway then settles
         // on a fixed offset of 0.3 * 0.02 = 0.006 upward.
-        float sX = Mathf.Cos(Time.time * 10 * velGap) * 0.3f * snapSpeedY;
-        float sY = Mathf.Sin(Time.time * 5 * velGap) * 0.2f * snapSpeedX;
+        float swayY = Mathf.Cos(Time.time * 10 * velGap) * 0.3f * snapSpeedY;
+        float swayX = Mathf.Sin(Time.time * 5 * velGap) * 0.2f * snapSpeedX;
 
-        transform.localPosition = Vector3.Lerp(transform.localPosition, positionTemp + new Vector3(sY, sX, 0), Time.fixedDeltaTime * 3);
+        transform.localPosition = Vector3.Lerp(transform.localPosition, restPosition + new Vector3(swayX, swayY, 0), Time.fixedDeltaTime * 3);
     }
 
     void Update()
     {
         // The weapon model is hidden during zoom only while the weapon camera renders.
-        if (hideWeaponScriptWhileZooming && FPSmotor && weaponCamera.enabled)
+        if (hideWeaponWhileZooming && FPSmotor && weaponCamera.enabled)
         {
             FPSmotor.HideWeaponScript(!zoomMode);
         }
@@ -311,7 +311,7 @@ public class WeaponScript : MonoBehaviour
 
     // ---------- CUSTOM METHODS  ----------
 
-    private void setupWeaponScriptParameters()
+    private void setupWeaponParameters()
     {
         ammoCount = weapon.ammoCount;
         // It`s a demo

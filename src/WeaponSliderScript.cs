@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class WeaponSliderScript : MonoBehaviour {
 
-    private Vector3 currentPosition;
+    private Vector3 targetPosition;
     private int currentSlide = 3;
     private int firstSlide = 3;
 
@@ -21,7 +21,7 @@ public class WeaponSliderScript : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        currentPosition = transform.localPosition;
+        targetPosition = transform.localPosition;
         setSlide(currentSlide);
     }
 
@@ -29,7 +29,7 @@ public class WeaponSliderScript : MonoBehaviour {
     {
         // Keeps easing while the target differs from the current position, snapping once within
         // 0.0005.
-        if (Vector3.Distance(currentPosition, transform.localPosition) > 0)
+        if (Vector3.Distance(targetPosition, transform.localPosition) > 0)
         {
             setPosition();
         }
@@ -37,11 +37,11 @@ public class WeaponSliderScript : MonoBehaviour {
 
     private void setPosition()
     {
-        transform.localPosition = Vector3.Lerp(transform.localPosition, currentPosition, Mathf.Sin(0.05f));
+        transform.localPosition = Vector3.Lerp(transform.localPosition, targetPosition, Mathf.Sin(0.05f));
 
-        if (Vector3.Distance(transform.localPosition, currentPosition) < 0.0005f)
+        if (Vector3.Distance(transform.localPosition, targetPosition) < 0.0005f)
         {
-            transform.localPosition = currentPosition;
+            transform.localPosition = targetPosition;
         }
     }
 
@@ -74,7 +74,7 @@ public class WeaponSliderScript : MonoBehaviour {
     {
         // Offset is relative to slide 3, which sits at the start position; slide 5 moves by -2 ×
         // 0.07 = -0.14 on x.
-        currentPosition = new Vector3((firstSlide - slideId) * stepLength, transform.localPosition.y, transform.localPosition.z);
+        targetPosition = new Vector3((firstSlide - slideId) * stepLength, transform.localPosition.y, transform.localPosition.z);
         // Neighbours of the old slide are reset before scaling the new ones, so shared neighbours
         // end at the new size.
         unsetSlide(currentSlide);
