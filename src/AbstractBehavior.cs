@@ -7,7 +7,7 @@ using UnityEngine;
 public abstract class AbstractBehavior {
 
 	public AbstractAnimalScript animalScript;
-	public Vector3 u;
+	public Vector3 moveDirection;
 	public Vector3 forcedDirection = Vector3.zero;
 	public bool seekeingNewDirection;
 	public bool animalCollision;

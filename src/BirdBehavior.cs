@@ -21,8 +21,8 @@ public class BirdBehavior : AbstractBehavior {
 		switch (state) {
 			case "fly":
 				if (timer.startTimer(getRandValue(flee ? animalScript.timingParams.run : animalScript.timingParams.fly))) {
-					u = getFlyDirection();
-					thisFlyScript.setDirection(u);
+					moveDirection = getFlyDirection();
+					thisFlyScript.setDirection(moveDirection);
 				}
 				if (flee) {
 					thisFlyScript.run();

@@ -37,11 +37,11 @@ public class BirdScript: AbstractAnimalScript {
 			}
 		}
 
-		public override void hitMessage(AS_BulletHiter.HitInfo capsule){
+		public override void hitMessage(AS_BulletHiter.HitInfo info){
 			thisTransform.rotation=Quaternion.Euler(new Vector3 (0f, thisTransform.eulerAngles.y, 0f));
 			// The loss is clamped to 0..100, so a hit never heals; damageCoefficent 30 and
 			// multiplier 1.5 take 40 to 49.
-			health-= Mathf.Clamp((int)(damageCoefficent * capsule.bulletDamageMultiplier) + Random.Range(-5,5), 0, 100);
+			health-= Mathf.Clamp((int)(damageCoefficent * info.bulletDamageMultiplier) + Random.Range(-5,5), 0, 100);
 	 
 			if (health < 1) {
 				changeState ("dieInAir");
@@ -50,7 +50,7 @@ public class BirdScript: AbstractAnimalScript {
 			} 
 			
 			findNearBuddiesAndSendMessage ();
-			GameManager.instance.addShot( capsule.info );
+			GameManager.instance.addShot( info.info );
 		}
 
 		public override void fluidDamageMessage (float damage) {
@@ -79,10 +79,10 @@ public class BirdScript: AbstractAnimalScript {
 			this.bornScript = bornScript;
 			// Spawn offset: x from bornRadius.x, z from bornRadius.y, height from the bornAltitude
 			// range.
-			float x1 = Random.Range(-bornScript.bornRadius.x, bornScript.bornRadius.x);
-			float y1 = Random.Range(bornScript.bornAltitude.x, bornScript.bornAltitude.y);
-			float x2 = Random.Range(-bornScript.bornRadius.y, bornScript.bornRadius.y);
-			transform.position = bornScript.transform.position + new Vector3(x1, y1, x2);
+			float offsetX = Random.Range(-bornScript.bornRadius.x, bornScript.bornRadius.x);
+			float offsetY = Random.Range(bornScript.bornAltitude.x, bornScript.bornAltitude.y);
+			float offsetZ = Random.Range(-bornScript.bornRadius.y, bornScript.bornRadius.y);
+			transform.position = bornScript.transform.position + new Vector3(offsetX, offsetY, offsetZ);
 
 			 
 			 

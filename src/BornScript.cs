@@ -70,30 +70,30 @@ public class BornScript : MonoBehaviour {
 	void createAnimal() {
 		// Spawns only while the player is within 600 units but farther than 32.5 in hunt season or
 		// 130 otherwise.
-		if( Vector3.Distance(Registry.playerPosition, thisPosition) > 600 ) {
+		if( Vector3.Distance(Registry.playerPosition, thisPosition) > GameSettings.BORN_FREEZE_DISTANCE ) {
 			return;
 		}
 
-		if( Vector3.Distance(Registry.playerPosition, thisPosition) < (GameManager.instance.gameMode == GameManager.GameMode.HuntSeason ? 32.5f: 130.0f) ) {
+		if( Vector3.Distance(Registry.playerPosition, thisPosition) < (GameManager.instance.gameMode == GameManager.GameMode.HuntSeason ? 32.5f: GameSettings.BORN_MIN_FREEZE_DISTANCE) ) {
 			return;
 		}
 
 		if( availableCharacters.Count > 0 ) {
 			GameObject newAnimal = (GameObject)Instantiate(availableCharacters[Random.Range(0, availableCharacters.Count)]);
-			AbstractAnimalScript ascript = newAnimal.GetComponent<AbstractAnimalScript>();
-			ascript.installBornParams(this);
+			AbstractAnimalScript animalScript = newAnimal.GetComponent<AbstractAnimalScript>();
+			animalScript.installBornParams(this);
 			if( animalBehavior != AbstractAnimalScript.Behavior.NoSpecifics ) {
-				ascript.behavior = animalBehavior;
-				ascript.setBehaviorScript();
+				animalScript.behavior = animalBehavior;
+				animalScript.setBehaviorScript();
 			}
 			if( aggressiveMode == Aggressive.AGGRESSIVE ) {
-				ascript.activateAgression();
+				animalScript.activateAgression();
 			} else if( aggressiveMode == Aggressive.PASSIVE ) {
-				ascript.deactivateAgression();
+				animalScript.deactivateAgression();
 			}
 			// The type must be one registered in Start, or the dictionary lookup throws.
-			animalCount[ascript.specificationType] ++;
-			EcosystemScript.instance.produceAnimal(ascript.specificationType);
+			animalCount[animalScript.specificationType] ++;
+			EcosystemScript.instance.produceAnimal(animalScript.specificationType);
 		}
 	}
 

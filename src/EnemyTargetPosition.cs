@@ -31,15 +31,15 @@ public class EnemyTargetPosition : MonoBehaviour {
 		// -1 marks "nothing found yet", so the first non-null point always wins the first
 		// comparison.
 		float resultDistance = -1f;
-		foreach(EnemyTargetPosition position2 in targetPositions){
+		foreach(EnemyTargetPosition targetPosition in targetPositions){
 			Debug.Log ("foreach");
 			// Destroyed points can still sit in the list, so nulls are skipped; returns null when
 			// no point is left.
-			if(position2 != null && position2.transform != null){
-				float distance = Vector3.Distance(position, position2.transform.position);
+			if(targetPosition != null && targetPosition.transform != null){
+				float distance = Vector3.Distance(position, targetPosition.transform.position);
 				if(distance < resultDistance || resultDistance == -1f ){
 					resultDistance = distance;
-					result = position2.transform;
+					result = targetPosition.transform;
 				}
 			}
 		}
@@ -66,7 +66,7 @@ public class EnemyTargetPosition : MonoBehaviour {
 		}
 		if(health <= 0){
 			GameObject explosion = Instantiate(explosionPrefab) as GameObject;
-			explosion.transform.position = this.transform.position + new Vector3(0,1,0);
+			explosion.transform.position = this.transform.position + Vector3.up;
 			// Removing the point on death keeps it out of later nearest-target results.
 			targetPositions.Remove(this);
 			GameManager.instance.enterPositionEvent();

@@ -13,7 +13,7 @@ public class FluidSurfaceScript : MonoBehaviour
 
     private TimerUtil timer = new TimerUtil();
 
-    private List<string> parentTags = new List<string>();
+    private List<string> deathIgnoredTags = new List<string>();
 
     /// <summary> 
     /// Initialize tags that are ignored for death
@@ -21,7 +21,7 @@ public class FluidSurfaceScript : MonoBehaviour
 
 	void Start ()
     {
-        parentTags.Add("Player");
+        deathIgnoredTags.Add("Player");
         
 	}
 
@@ -53,7 +53,7 @@ public class FluidSurfaceScript : MonoBehaviour
             }
         }
 
-        if (parentTags.Contains(tag))
+        if (deathIgnoredTags.Contains(tag))
         {
             return;
         }

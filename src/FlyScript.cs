@@ -66,31 +66,31 @@ public class FlyScript: MonoBehaviour {
 		public void walk() { 
 			if (thisController == null)
 				return; 
-			var v = direction.normalized;
-			var v2 = Quaternion.LookRotation(v);
-			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, v2)) > 0.1f){
-				thisTransform.rotation = Quaternion.Lerp(transform.rotation, v2, Time.fixedDeltaTime);
+			var heading = direction.normalized;
+			var targetRotation = Quaternion.LookRotation(heading);
+			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, targetRotation)) > 0.1f){
+				thisTransform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.fixedDeltaTime);
 			} else { 
-				thisTransform.rotation = v2;
+				thisTransform.rotation = targetRotation;
 			} 
 			moveCommand = true;
 			// Walk uses speed.x, run speed.y and fall speed.z.
-			moveDirection = v * speed.x;
+			moveDirection = heading * speed.x;
 		}
 		
 		public void run() {
 		 
 			if (thisController == null)
 				return;
-			var v = direction.normalized;
-			var v2 = Quaternion.LookRotation(v);
-			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, v2)) > 0.1f){
-				thisTransform.rotation = Quaternion.Lerp(transform.rotation, v2, Time.fixedDeltaTime);
+			var heading = direction.normalized;
+			var targetRotation = Quaternion.LookRotation(heading);
+			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, targetRotation)) > 0.1f){
+				thisTransform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.fixedDeltaTime);
 			} else { 
-				thisTransform.rotation = v2;
+				thisTransform.rotation = targetRotation;
 			} 
 			moveCommand = true;
-			moveDirection = v * speed.y;
+			moveDirection = heading * speed.y;
 		}
 
 		public void fall() {
@@ -103,12 +103,12 @@ public class FlyScript: MonoBehaviour {
 			}
 			 
 			direction.y = Mathf.Lerp(direction.y, -1f, Time.deltaTime);
-			var v = new Vector3(direction.x, 0f, direction.z);
-			var v2 = Quaternion.LookRotation(v);
-			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, v2)) > 0.1f){
-				thisTransform.rotation = Quaternion.Lerp(transform.rotation, v2, Time.fixedDeltaTime);
+			var heading = new Vector3(direction.x, 0f, direction.z);
+			var targetRotation = Quaternion.LookRotation(heading);
+			if(Mathf.Abs(Quaternion.Angle(thisTransform.rotation, targetRotation)) > 0.1f){
+				thisTransform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.fixedDeltaTime);
 			} else { 
-				thisTransform.rotation = v2;
+				thisTransform.rotation = targetRotation;
 			} 
 			moveCommand = true;
 			// Velocity eases toward the fall vector by deltaTime * 0.08 per call, so the change

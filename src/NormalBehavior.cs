@@ -8,7 +8,7 @@ public class NormalBehavior: AbstractBehavior {
 	 
 	public int attackCount;
 	 
-	private Vector2 maxAttackCount = new Vector2(3f, 5f);
+	private Vector2 attackCountRange = new Vector2(3f, 5f);
 	public NormalBehavior () {}
 	public override void setAnimalScript (AbstractAnimalScript animalScript) {
 		this.animalScript = animalScript;
@@ -55,13 +55,13 @@ public class NormalBehavior: AbstractBehavior {
 				animalScript.findPlayerAsTarget();
 
 				if(timer.startTimer(getRandValue(animalScript.timingParams.walk))) {
-					u = getAnimalDirection();
+					moveDirection = getAnimalDirection();
 				}
 				 
 				if (animalScript.playerIsVisible () || animalScript.inAggressiveMode ()) {
 					animalScript.changeState ("run");
 				} else {
-					smoothRotate (u, Time.deltaTime);
+					smoothRotate (moveDirection, Time.deltaTime);
 					thisMoveScript.walk ();
 					if (thisMoveScript.cantMove ()) {
 						thisMoveScript.reset();
@@ -83,14 +83,14 @@ public class NormalBehavior: AbstractBehavior {
 				animalScript.findPlayerAsTarget();
 
 				if(timer.startTimer(getRandValue(animalScript.timingParams.run))) {
-					u = getAnimalDirection();
+					moveDirection = getAnimalDirection();
 				}
 
 				if(seekeingNewDirection){
 					// For one second the forced heading turns 5 degrees each update to sweep
 					// around an obstacle, so the total sweep depends on frame rate.
 					if(timerSecondary.startTimer(1f)){
-						forcedDirection = u;
+						forcedDirection = moveDirection;
 					}
 					forcedDirection = Quaternion.AngleAxis(5f,Vector3.up) * forcedDirection ;
 					if(timerSecondary.isTimeFinished()){
@@ -104,7 +104,7 @@ public class NormalBehavior: AbstractBehavior {
 				if (animalScript.playerIsVisible () && !seekeingNewDirection && animalScript.inAggressiveMode ()) {
 					animalScript.changeState ("aim");
 				} else {
-					smoothRotate (u, Time.deltaTime);
+					smoothRotate (moveDirection, Time.deltaTime);
 					thisMoveScript.run ();
 					if(timer.isTimeFinished()||thisMoveScript.cantMove()) {
 						animalScript.changeState("look");
@@ -117,17 +117,17 @@ public class NormalBehavior: AbstractBehavior {
 				if(timer.startTimer(getRandValue(animalScript.timingParams.aim))){}
 				 
 				animalScript.findPlayerAsTarget ();
-				u = animalScript.getVectorToTarget ();
-				smoothRotate (u, Time.deltaTime * animalScript.timingParams.aim);
+				moveDirection = animalScript.getVectorToTarget ();
+				smoothRotate (moveDirection, Time.deltaTime * animalScript.timingParams.aim);
 				// The cap is a fresh random float in [3, 5) on every check, so attacks stop after
 				// three to five; attackCount is not reset in this class.
-				if (animalScript.playerIsReachable()  && animalScript.inAggressiveMode() && attackCount < Random.Range(maxAttackCount.x, maxAttackCount.y)) {
+				if (animalScript.playerIsReachable()  && animalScript.inAggressiveMode() && attackCount < Random.Range(attackCountRange.x, attackCountRange.y)) {
 					animalScript.changeState ("attack");
 					attackCount++;
 				} else {
 					if(animalCollision) {
 						animalCollision = false;
-						u = Quaternion.AngleAxis(40f, Vector3.up) * u;
+						moveDirection = Quaternion.AngleAxis(40f, Vector3.up) * moveDirection;
 					}
 					thisMoveScript.run (); //yes это не опечатка!!!
 
@@ -138,7 +138,7 @@ public class NormalBehavior: AbstractBehavior {
 						// aiming again.
 						seekeingNewDirection = true;
 					}
-					if(animalScript.playerIsReachable()  && animalScript.inAggressiveMode() && attackCount < Random.Range(maxAttackCount.x, maxAttackCount.y)) {
+					if(animalScript.playerIsReachable()  && animalScript.inAggressiveMode() && attackCount < Random.Range(attackCountRange.x, attackCountRange.y)) {
 						animalScript.changeState ("attack");
 						attackCount++;
 					} else {
@@ -179,7 +179,7 @@ public class NormalBehavior: AbstractBehavior {
 			default:
 
 				thisMoveScript.setRandomDirection();
-				animalScript.thisTransform.rotation = Quaternion.Euler(new Vector3 (0f, (float) Random.Range(0, 360), 0f));
+				animalScript.thisTransform.rotation = Quaternion.Euler(new Vector3 (0f, Random.Range(0, 360), 0f));
 				animalScript.changeState("walk");
 				break;
 		}
@@ -246,11 +246,11 @@ public class NormalBehavior: AbstractBehavior {
 		}
 		if(animalCollision) {
 			animalCollision = false;
-			// a rounds to -1, 0 or 1, so the turn is 45 to 59 degrees either way, or none when a
-			// is 0.
-			float a = Mathf.Round(Random.Range(-1f, 1f));
+			// turnSign rounds to -1, 0 or 1, so the turn is 45 to 59 degrees either way, or none
+			// when turnSign is 0.
+			float turnSign = Mathf.Round(Random.Range(-1f, 1f));
 
-			forcedDirection = Quaternion.AngleAxis(a * 45f + (a * Random.Range(0, 15)), Vector3.up )*thisMoveScript.getDirection();
+			forcedDirection = Quaternion.AngleAxis(turnSign * 45f + (turnSign * Random.Range(0, 15)), Vector3.up )*thisMoveScript.getDirection();
 			animalScript.changeState(getState());
 		}
 	}
