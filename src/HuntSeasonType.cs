@@ -15,7 +15,7 @@ public class HuntSeasonType : AbstractType
 		EcosystemScript.instance.setupHuntSeason(huntSeason);
 		HuntSeasonManager.instance.seasonUpdateLastPlayed();
 		// Spawns one unit above the configured point so the player starts above the ground.
-		PlayerScript.instance.transform.position = HuntSeasonManager.instance.positions[huntSeason.position.ToString()] + Vector3.up;
+		PlayerScript.instance.transform.position = HuntSeasonManager.instance.positions[huntSeason.position] + Vector3.up;
 	}
 
     public override void checkWin()

@@ -27,7 +27,7 @@ public class MyRoomMenuScript : MonoBehaviour
 		int killsCount = Preffs.getPlayerKillsCount();
 		// Sold count over kill count as a whole percent, truncated toward zero; 3 sold of 4 kills
 		// shows "75%". With no kills it shows "0%" rather than dividing by zero.
-		effectivityText.text = ( killsCount > 0 ? (int) ( (( float ) PlayerModel.instance.getTotalSoldAnimalsCount() / (( float ) killsCount ))*100) : 0 ) + "%";
+		effectivityText.text = ( killsCount > 0 ? (int) ( (( float ) PlayerModel.instance.getTotalSoldAnimalsCount() / killsCount)*100) : 0 ) + "%";
 		// Distance is converted and rounded, while the unit label below follows the speed setting,
 		// so the two must agree on what KMH means.
 		passedDistanceText.text =  Mathf.RoundToInt( UnitConverter.distanceTo(PlayerModel.instance.passedDistance) ).ToString();

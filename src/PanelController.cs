@@ -83,13 +83,13 @@ public class PanelController : MonoBehaviour {
 	/// <summary>
 	/// Only one panel is visible at a time: all are hidden before the requested one is shown.
 	/// </summary>
-	public void showButton(GameObject button) {
+	public void showButton(GameObject panel) {
 		hideAllPanels();
-		button.SetActive(true);
+		panel.SetActive(true);
 	}
 	
-	public void hideButton(GameObject button) {
-		button.SetActive(false);
+	public void hideButton(GameObject panel) {
+		panel.SetActive(false);
 	}
 	
 	public void hideAllPanels() {

@@ -120,9 +120,9 @@ public class PlayerModel
     //***********************
 
     //INVENTORY FUNCTIONS
-    public void addToInventory(AnimalModel animalScript)
+    public void addToInventory(AnimalModel animal)
     {
-        inventory.animals.Add(animalScript);
+        inventory.animals.Add(animal);
 
         MenuController<GameMenuController>.instance.refreshCorpseCountBar(inventory.animals.Count);
     }
@@ -222,7 +222,7 @@ public class PlayerModel
         }
 
         //save rotation
-        Vector3 rotToSave = new Vector3(0, PlayerScript.instance.mainTransform.transform.eulerAngles.y, 0);
+        Vector3 rotToSave = new Vector3(0, PlayerScript.instance.mainTransform.eulerAngles.y, 0);
 
         if (rotToSave != Vector3.zero)
         {
@@ -289,9 +289,9 @@ public class PlayerModel
 		// keys.
 		foreach(AnimalModel animal in inventory.animals){
 			//specific increment
-			string playerPrefab = "sold_count_" + animal.specificationType;
+			string soldCountKey = "sold_count_" + animal.specificationType;
 
-			PlayerPrefs.SetInt(playerPrefab, PlayerPrefs.GetInt(playerPrefab, 0) + 1);
+			PlayerPrefs.SetInt(soldCountKey, PlayerPrefs.GetInt(soldCountKey, 0) + 1);
 
 			//total
 			PlayerPrefs.SetInt("sold_count_total", PlayerPrefs.GetInt("sold_count_total", 0) + 1);

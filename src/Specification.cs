@@ -186,8 +186,7 @@ public class Specification
 	/// Throws KeyNotFoundException for an action the species does not define.
 	/// </summary>
 	public string getAnimationState(string state){
-		string[] rndSet = new string[0];
-		rndSet = animationStates[state];
+		string[] rndSet = animationStates[state];
 		// The integer Range excludes its upper bound, so the index stays within the array.
 		string result = rndSet[UnityEngine.Random.Range(0, rndSet.Length)];
 		return result;

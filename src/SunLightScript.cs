@@ -6,14 +6,14 @@ using UnityEngine;
 public class SunLightScript : MonoBehaviour {
 
 	public Light sun;
-	private float sumMaxIntensity;
+	private float sunMaxIntensity;
 	private Flare defaultFlare;
 	public Material[] skyBoxeMaterials;
 	private Transform thisTransform;
 
 	void Awake () {
 		thisTransform = transform;
-		sumMaxIntensity = sun.intensity;
+		sunMaxIntensity = sun.intensity;
 		defaultFlare = sun.flare;
 	}
 
@@ -31,7 +31,7 @@ public class SunLightScript : MonoBehaviour {
 			tDayTimeParam = 1.0f - tDayTimeParam;	
 		}
 		
-		sun.intensity = tDayTimeParam * 2.0f * sumMaxIntensity / 1.0f;
+		sun.intensity = tDayTimeParam * 2.0f * sunMaxIntensity / 1.0f;
 		
 		// Elevation runs from 20 degrees at midnight to 40 at noon; the heading sweeps 360 degrees
 		// over the day.

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TimerScript : MonoBehaviour {
 
-	private int startFrom;
+	private int secondsLeft;
 	private bool active = true;
 	private bool hintShown = false;
 	public TextMesh timerText;
@@ -18,24 +18,24 @@ public class TimerScript : MonoBehaviour {
 	
 	public void startTimer (int startFrom) {
 		active = true;
-		this.startFrom = startFrom;
+		secondsLeft = startFrom;
 	}
 
 	private void reduceSeconds () {
 		if (active) {
 			// Example: 125 seconds shows as "02:05".
-			int seconds = startFrom % 60;
-			int minutes = (startFrom / 60);
+			int seconds = secondsLeft % 60;
+			int minutes = (secondsLeft / 60);
 			fullTime = ((minutes < 10)?"0"+minutes:""+minutes) + ":" + ((seconds < 10)?"0"+seconds:""+seconds);
 			timerText.text = fullTime;
 			shadowText.text = fullTime;
-			startFrom--;
+			secondsLeft--;
 			// The hint shows only once per timer instance, even if the timer is restarted.
-			if(startFrom < 10 && !hintShown){
+			if(secondsLeft < 10 && !hintShown){
 				MenuController<GameMenuController>.instance.showHint("10 seconds remaining");
 				hintShown = true;
 			}
-			if (startFrom <= 0) {
+			if (secondsLeft <= 0) {
 				GameManager.instance.timerFinished();
 				active = false;
 			}
