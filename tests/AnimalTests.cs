@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 7, 11 and 17: spawning, senses, hits, kills, corpses, water and target points.</summary>
+/// <summary>Spawning, senses, hits, kills, corpses, water and target points.</summary>
 public class AnimalTests : Play
 {
 	static AbstractAnimalScript[] animals(string type) { return all<AbstractAnimalScript>().Where(a => a.specificationType == type).ToArray(); }

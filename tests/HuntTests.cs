@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4, 5, 8, 9, 10, 11, 12, 13 and 15: the hunt from the player's side.</summary>
+/// <summary>The hunt from the player's side.</summary>
 public class HuntTests : Play
 {
 	static readonly Vector3 homeSpot = new Vector3(-1069, 1, -1096);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 14, 16 and 18: the main menu, its weapons and settings, widgets and map.</summary>
+/// <summary>The main menu, its weapons and settings, widgets and map.</summary>
 public class MenuTests : Play
 {
 	[Fact]

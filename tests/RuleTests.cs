@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on: time of day, timers, units, weapons, input, limits.</summary>
+/// <summary>The rules that the game rests on: time of day, timers, units, weapons, input, limits.</summary>
 public class RuleTests : Play
 {
 	[Fact]

@@ -480,7 +480,7 @@ namespace UnityEngine
 					t.gameObject.activationChanged(true);
 				}
 			}
-			return original is GameObject ? (Object)clone : map[original];
+			return original is GameObject ? clone : map[original];
 		}
 
 		static void copyFields(object from, object to, Dictionary<Object, Object> map)
