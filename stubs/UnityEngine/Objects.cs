@@ -321,7 +321,6 @@ namespace UnityEngine
 			Engine.stepCoroutine(this, routine);
 			return new Coroutine();
 		}
-
 	}
 
 	public class Coroutine { }
@@ -418,7 +417,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
 		}
-
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
